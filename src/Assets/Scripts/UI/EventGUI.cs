@@ -24,7 +24,7 @@ public class EventGUI : kWindow
 	[HideInInspector]
 	public float activeChangeDelay = 0;
 
-	private string editorXMLString;
+	private string editorXMLString = string.Empty;
 
 	private int lastMenuIndex = 0;
 	private int lastActiveIndex = -1;
@@ -44,7 +44,7 @@ public class EventGUI : kWindow
 	float iconHeight = 25;
 	float iconWidth = 25;
 
-	public override void Reset ()
+	public void Reset ()
 	{
 		closable = false;
 		titleAlign = WindowTitleAlign.Center;
@@ -66,7 +66,7 @@ public class EventGUI : kWindow
 			UpdateDeprecated ();
 	}
 
-	public override void UpdateDeprecated ()
+	public void UpdateDeprecated ()
 	{
 		int i = 0;
 		int j = 0;
@@ -82,7 +82,7 @@ public class EventGUI : kWindow
 		}
 	}
 
-	public override int GetSubMenuDepth ()
+	public int GetSubMenuDepth ()
 	{
 		int depth = 0;
 
@@ -127,7 +127,7 @@ public class EventGUI : kWindow
 		return depth;
 	}
 
-	public override void Start ()
+	public void Start ()
 	{
 		if (Application.isPlaying) {
 			LoadkXMLData ();
@@ -136,7 +136,7 @@ public class EventGUI : kWindow
 		}
 	}
 
-	public override void InitPanels (int panelCount)
+	public void InitPanels (int panelCount)
 	{
 		int i = 0;
 
@@ -155,7 +155,7 @@ public class EventGUI : kWindow
 		}
 	}
 
-	public override void PreparePanels ()
+	public void PreparePanels ()
 	{
 		int i = 0;
 
@@ -168,7 +168,7 @@ public class EventGUI : kWindow
 		}
 	}
 
-	public override void ShowPanel (Rect parentRect, int height, int menuIndex, int menuItemIndex, int depth)
+	public void ShowPanel (Rect parentRect, int height, int menuIndex, int menuItemIndex, int depth)
 	{
 		int i = 0;
 		int j = 0;
@@ -216,7 +216,7 @@ public class EventGUI : kWindow
 		}
 	}
 
-	public override void HidePanel (int menuIndex, int depth)
+	public void HidePanel (int menuIndex, int depth)
 	{
 		int i = 0;
 
@@ -254,12 +254,12 @@ public class EventGUI : kWindow
 		base.Show ();
 	}
 
-	public override void SetMenuIndex (params object[] parameters)
+	public void SetMenuIndex (params object[] parameters)
 	{
 		menuIndex = Convert.ToInt32 (parameters [0]);
 	}
 
-	public override void HideMenuItem (params object[] parameters)
+	public void HideMenuItem (params object[] parameters)
 	{
 		int i = Convert.ToInt32 (parameters [0]);
 		int j = 0;
@@ -275,17 +275,17 @@ public class EventGUI : kWindow
 		}
 	}
 
-	public override void SetActiveChangeDelay (float _activeChangeDelay)
+	public void SetActiveChangeDelay (float _activeChangeDelay)
 	{
 		activeChangeDelay = _activeChangeDelay;
 	}
 
-	public override float GetActiveChangeDelay ()
+	public float GetActiveChangeDelay ()
 	{
 		return activeChangeDelay;
 	}
 
-	public override void OnGUIStart ()
+	public void OnGUIStart ()
 	{
 		int i = menuIndex;
 
@@ -313,7 +313,7 @@ public class EventGUI : kWindow
 		}
 	}
 
-	public override void OnGUIMenuChange ()
+	public void OnGUIMenuChange ()
 	{
 		int i = menuIndex;
 
@@ -382,17 +382,17 @@ public class EventGUI : kWindow
 		menu [i].started = true;
 	}
 
-	public override string GetXMLText (XMLNode node, string attributeName)
+	public string GetXMLText (XMLNode node, string attributeName)
 	{
 		return (!k.data.IsRightToLeft () ? node.attributes [attributeName] : kConverter.TextToRTL (node.attributes [attributeName], GetType ().Name + node.attributes [attributeName]));
 	}
 
-	public override string GetRawXMLText (XMLNode node, string attributeName)
+	public string GetRawXMLText (XMLNode node, string attributeName)
 	{
 		return node.attributes [attributeName];
 	}
 
-	public override int[] SetArrayValue (int[] array, int index, int value)
+	public int[] SetArrayValue (int[] array, int index, int value)
 	{
 		if (index < array.Length) {
 			array [index] = value;
@@ -411,7 +411,7 @@ public class EventGUI : kWindow
 		}
 	}
 
-	public override void LoadkXMLData ()
+	public void LoadkXMLData ()
 	{
 		int i = 0;
 		int j = 0;
@@ -473,7 +473,7 @@ public class EventGUI : kWindow
 		}
 	}
 
-	public override void StartEvent (int m, int i)
+	public void StartEvent (int m, int i)
 	{
 		int j = 0;
 
@@ -592,7 +592,7 @@ public class EventGUI : kWindow
 		}
 	}
 
-	public override string PrepareFileUrl (string url)
+	public string PrepareFileUrl (string url)
 	{
 		if (!(url.IndexOf (kConstants.PROTOCOL_FILE) == 0 || url.IndexOf (kConstants.PROTOCOL_HTTP) == 0))
 			url = kConstants.PROTOCOL_FILE + url;
@@ -600,7 +600,7 @@ public class EventGUI : kWindow
 		return url;
 	}
 
-	public override System.Collections.IEnumerator LoadEditorXML ()
+	public System.Collections.IEnumerator LoadEditorXML ()
 	{
 		editorXMLString = "loading";
 		string url = null;
@@ -637,14 +637,14 @@ public class EventGUI : kWindow
 		}
 	}
 
-	public override void LockButtons (params object[] parameters)
+	public void LockButtons (params object[] parameters)
 	{
 		bool l = Convert.ToBoolean (parameters [0]);
 
 		buttonsLocked = l;
 	}
 
-	public override GUIStyle GetMenuItemButtonStyle (GUIStyle buttonStyle, EventGUIMenuItemSettingsData settings)
+	public GUIStyle GetMenuItemButtonStyle (GUIStyle buttonStyle, EventGUIMenuItemSettingsData settings)
 	{
 		if (settings.horizontalAlign == HorizontalAlign.Left) {
 			if (k.data.IsRightToLeft ())
@@ -675,7 +675,7 @@ public class EventGUI : kWindow
 		return buttonStyle;
 	}
 
-	public override Vector2 DrawMenuContent (int m, Rect rect, Rect callWindowRect)
+	public Vector2 DrawMenuContent (int m, Rect rect, Rect callWindowRect)
 	{
 		float maxContentWidth = contentRect.width;
 		if (menu[m].settings.minimizeWidth)
@@ -1062,7 +1062,7 @@ public class EventGUI : kWindow
 		GUI.EndGroup ();
 	}
 
-	public override void DeactivateMenuItemByLinkId (string _linkId)
+	public void DeactivateMenuItemByLinkId (string _linkId)
 	{
 		int i = 0;
 
@@ -1088,18 +1088,18 @@ public class EventGUI : kWindow
 		}
 	}
 
-	public override void OnLanguageChanged (params object[] parameters)
+	public void OnLanguageChanged (params object[] parameters)
 	{
 		LoadkXMLData ();
 	}
 
-	public override void OnSkinChanged (params object[] parameters)
+	public void OnSkinChanged (params object[] parameters)
 	{
 		linkTexture = k.skinManager.LoadTextureFromSkin (
 			kConstants.HELP_IMAGE_PREFIX + " ToolButton " + kConstants.TB_ID_RELATED);
 	}
 
-	public override void OnOpenRelatedDialogClosed (params object[] parameters)
+	public void OnOpenRelatedDialogClosed (params object[] parameters)
 	{
 		string _sceneId = (string)(parameters [0]);
 		

@@ -125,7 +125,7 @@ public class kAnimationPlayer : kPlayer
 		pausedByHint = false;
 	}
 
-	public override void SetResetPlayerOnDisable(object[] @params)
+	public void SetResetPlayerOnDisable(object[] @params)
 	{
 		bool reset = RuntimeServices.UnboxBoolean(@params[0]);
 		resetPlayerOnDisable = reset;
@@ -156,7 +156,7 @@ public class kAnimationPlayer : kPlayer
 		}
 	}
 
-	public override float GetRelativeTime()
+	public float GetRelativeTime()
 	{
 		float result = 0f;
 		if (currentItem != null)
@@ -166,7 +166,7 @@ public class kAnimationPlayer : kPlayer
 		return result;
 	}
 
-	public override bool HasItems()
+	public bool HasItems()
 	{
 		return animationList.Length > 0;
 	}
@@ -241,7 +241,7 @@ public class kAnimationPlayer : kPlayer
 		}
 	}
 
-	public override void Rewind()
+	public void Rewind()
 	{
 		if (currentItem != null)
 		{
@@ -273,7 +273,7 @@ public class kAnimationPlayer : kPlayer
 		}
 	}
 
-	public override void SetAnimationIndex(object[] @params)
+	public void SetAnimationIndex(object[] @params)
 	{
 		if (@params.Length > 0)
 		{
@@ -290,7 +290,7 @@ public class kAnimationPlayer : kPlayer
 		}
 	}
 
-	public override void SetupLength()
+	public void SetupLength()
 	{
 		SetLength(0f);
 		if (currentItem != null)
@@ -318,7 +318,7 @@ public class kAnimationPlayer : kPlayer
 		}
 	}
 
-	protected override void SetCurrentItem(int itemIndex)
+	protected void SetCurrentItem(int itemIndex)
 	{
 		if (currentItem != null)
 		{
@@ -346,7 +346,7 @@ public class kAnimationPlayer : kPlayer
 		}
 	}
 
-	protected override void ResetListItems()
+	protected void ResetListItems()
 	{
 		for (int i = 0; i < animationList.Length; i++)
 		{
@@ -354,7 +354,7 @@ public class kAnimationPlayer : kPlayer
 		}
 	}
 
-	protected override void ResetListItemSounds()
+	protected void ResetListItemSounds()
 	{
 		for (int i = 0; i < animationList.Length; i++)
 		{
@@ -362,7 +362,7 @@ public class kAnimationPlayer : kPlayer
 		}
 	}
 
-	protected override void SetAnimationsTime()
+	protected void SetAnimationsTime()
 	{
 		if (currentItem == null)
 		{
@@ -377,7 +377,7 @@ public class kAnimationPlayer : kPlayer
 		}
 	}
 
-	public override void SetAnimationsSpeed(float speed)
+	public void SetAnimationsSpeed(float speed)
 	{
 		int i = 0;
 		for (i = 0; i < currentItem.animations.Length; i++)
@@ -389,7 +389,7 @@ public class kAnimationPlayer : kPlayer
 		}
 	}
 
-	protected override void SetSoundsTime(bool immediate)
+	protected void SetSoundsTime(bool immediate)
 	{
 		if (state == PlayerState.Paused || immediate)
 		{
@@ -402,12 +402,12 @@ public class kAnimationPlayer : kPlayer
 		}
 	}
 
-	protected override void SetSoundsTime()
+	protected void SetSoundsTime()
 	{
 		SetSoundsTime(false);
 	}
 
-	protected override void SetSoundsTimeInvoked()
+	protected void SetSoundsTimeInvoked()
 	{
 		if (currentItem == null || currentItem.sounds.Length <= 0)
 		{
@@ -431,7 +431,7 @@ public class kAnimationPlayer : kPlayer
 		}
 	}
 
-	protected override void SetSoundsTimeImmediate()
+	protected void SetSoundsTimeImmediate()
 	{
 		if (currentItem == null)
 		{
@@ -452,7 +452,7 @@ public class kAnimationPlayer : kPlayer
 		}
 	}
 
-	protected override bool AreExternalsCompleted()
+	protected bool AreExternalsCompleted()
 	{
 		bool result = true;
 		if (currentItem != null)
@@ -478,7 +478,7 @@ public class kAnimationPlayer : kPlayer
 		return result;
 	}
 
-	protected override void LoadExternals()
+	protected void LoadExternals()
 	{
 		externalsCompleted = false;
 		if (currentItem == null)
@@ -591,7 +591,7 @@ public class kAnimationPlayer : kPlayer
 		}
 	}
 
-	public override void EnableAnimations()
+	public void EnableAnimations()
 	{
 		int i = 0;
 		for (i = 0; i < animationList[animationIndex].animations.Length; i++)
@@ -688,7 +688,7 @@ public class kAnimationPlayer : kPlayer
 		}
 	}
 
-	public override void OnLanguageChanged(object[] @params)
+	public void OnLanguageChanged(object[] @params)
 	{
 		int i = 0;
 		if (((Behaviour)this).enabled)
@@ -709,7 +709,7 @@ public class kAnimationPlayer : kPlayer
 		}
 	}
 
-	public override void OnHintShow(object[] @params)
+	public void OnHintShow(object[] @params)
 	{
 		if (IsPlaying() && pausableByHint)
 		{
@@ -719,7 +719,7 @@ public class kAnimationPlayer : kPlayer
 		}
 	}
 
-	public override void OnHintHide(object[] @params)
+	public void OnHintHide(object[] @params)
 	{
 		if (IsPaused() && pausedByHint && pausableByHint)
 		{
@@ -728,7 +728,7 @@ public class kAnimationPlayer : kPlayer
 		}
 	}
 
-	public override IEnumerator OnApplicationFocus(bool focusStatus)
+	public IEnumerator OnApplicationFocus(bool focusStatus)
 	{
 		yield return new WaitForEndOfFrame();
 		if (focusStatus)
@@ -744,13 +744,13 @@ public class kAnimationPlayer : kPlayer
 		SetSoundsTimeImmediate();
 	}
 
-	public override void OnLogoClick(object[] _params)
+	public void OnLogoClick(object[] _params)
 	{
 		bool value = RuntimeServices.UnboxBoolean(_params[0]);
 		fullScreenMode = !value;
 	}
 
-	public override void OnExternalLoaded(object[] _params)
+	public void OnExternalLoaded(object[] _params)
 	{
 		int i = 0;
 		int j = 0;
@@ -790,7 +790,7 @@ public class kAnimationPlayer : kPlayer
 		}
 	}
 
-	public override void OnExternalLoadError(object[] _params)
+	public void OnExternalLoadError(object[] _params)
 	{
 		int i = 0;
 		int j = 0;
@@ -830,7 +830,7 @@ public class kAnimationPlayer : kPlayer
 		}
 	}
 
-	public override void OnDrawToolPencilClick(object[] _params)
+	public void OnDrawToolPencilClick(object[] _params)
 	{
 		if (RuntimeServices.UnboxBoolean(_params[0]))
 		{

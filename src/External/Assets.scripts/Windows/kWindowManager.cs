@@ -1,0 +1,5 @@
+// The registry of windows.
+public class kWindowManager
+{
+	public static kCustomWindow[] windows = new kCustomWindow[0];
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class kControl : MonoBehaviour
+{
+	public void SetFullScreen(bool fullScreen)
+	{
+		kGlobals.fullScreen = fullScreen;
+	}
+}
