@@ -347,7 +347,6 @@ public class EventGUI : kWindow
 				}
 
 				menu [i].menuItems [j].settings.subMenuSettings.expanded = false;
-			}
 
 			if (menu [i].settings.actionAtMenuChange) {
 				for (n = 0; n < menu[m].menuItems.Length; n++)
@@ -355,6 +354,7 @@ public class EventGUI : kWindow
 			} else {
 				for (n = 0; n < menu[m].menuItems.Length; n++)
 					menu [m].menuItems [n].lastActive = menu [m].menuItems [n].active;
+			}
 			}
 		}
 
