@@ -11,6 +11,12 @@ public class AnimationPlayerTests : SceneTest
 		scene.playerObject.SendMessage(message, args);
 	}
 
+	void SelectNarrAnimButton()
+	{
+		k.controlButtons.currentButton = new ControlButton();
+		k.controlButtons.currentButton.style = ControlButtonStyle.NarrAnim;
+	}
+
 	[Fact]
 	public void StartsAndPlaysItsItemWithTheNarration()
 	{
@@ -26,16 +32,18 @@ public class AnimationPlayerTests : SceneTest
 	}
 
 	[Fact]
-	public void WaitsDownloadingForTheNarration()
+	public void WaitsDownloadingForTheNarrationThenPausesWithoutAutoplay()
 	{
 		WWW.bytesPerSecond = 5000;
+		scene.player.animationList[0].autoplay = false;
 		scene.Start();
 		Wait(1);
 		Assert.Equal(PlayerState.Downloading, scene.player.state);
 		Assert.Equal(0f, AnimationTime);
 
 		Wait(3);
-		Assert.Equal(PlayerState.Playing, scene.player.state);
+		Assert.Equal(PlayerState.Paused, scene.player.state);
+		Assert.NotNull(Drawn("0:10"));
 	}
 
 	[Fact]
@@ -130,8 +138,7 @@ public class AnimationPlayerTests : SceneTest
 	{
 		scene.Start();
 		Wait(1);
-		k.controlButtons.currentButton = new ControlButton();
-		k.controlButtons.currentButton.style = ControlButtonStyle.NarrAnim;
+		SelectNarrAnimButton();
 		Send("SetAnimationIndex", "1");
 		Wait(1);
 
@@ -145,8 +152,7 @@ public class AnimationPlayerTests : SceneTest
 	public void InFullScreenModeHidesAfterItsUptimeAndShowsOnAMouseMove()
 	{
 		scene.Start();
-		k.controlButtons.currentButton = new ControlButton();
-		k.controlButtons.currentButton.style = ControlButtonStyle.NarrAnim;
+		SelectNarrAnimButton();
 		Send("SetAnimationIndex", 0);
 		Wait(3.9f);
 		Assert.True(scene.player.IsOpaque());
@@ -164,8 +170,7 @@ public class AnimationPlayerTests : SceneTest
 	public void APointerOverABarKeepsThePlayerAndTheLogoClickLeavesFullScreenMode()
 	{
 		scene.Start();
-		k.controlButtons.currentButton = new ControlButton();
-		k.controlButtons.currentButton.style = ControlButtonStyle.NarrAnim;
+		SelectNarrAnimButton();
 		Send("SetAnimationIndex", 0);
 		k.toolBar.windowRect = new Rect(0, 0, 1024, 100);
 		Engine.Move(50, 50);
@@ -240,6 +245,18 @@ public class AnimationPlayerTests : SceneTest
 		Wait(6);
 		Assert.Null(k.windowDialogManager.GetWindowDialog(kConstants.WDIALOG_NARRATION_LOADING_WINDOW));
 		Assert.Equal(PlayerState.Playing, scene.player.state);
+	}
+
+	[Fact]
+	public void AMissingNarrationEndsTheWaitAndPlaysWithoutIt()
+	{
+		((ExternalAudio)scene.itemObjects[0].GetComponent(typeof(ExternalAudio))).file = "missing.wav";
+		scene.Start();
+		Wait(1);
+
+		Assert.Contains("missing.wav", output.ToString());
+		Assert.Equal(PlayerState.Playing, scene.player.state);
+		Assert.Null(Item.sounds[0].clip);
 	}
 
 	[Fact]

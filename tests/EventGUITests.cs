@@ -92,9 +92,15 @@ public class EventGUITests : SceneTest
 	public void DrawsItsItemsInOrderWithTheInactiveOnesDimmed()
 	{
 		Menu(0).settings.horizontalAlign = HorizontalAlign.Right;
+		Menu(0).settings.useSeparator = true;
+		Menu(0).menuItems[1].settings.icon = new Texture2D();
+		Menu(0).menuItems[1].settings.icon.name = "icon";
+		Menu(0).menuItems[1].settings.icon.width = Menu(0).menuItems[1].settings.icon.height = 16;
 		scene.Start();
 		Wait(0.1f);
 
+		Assert.NotNull(Drawn("icon"));
+		Assert.NotNull(Engine.screen.Find(control => control.style == "Panel Window Separator"));
 		DrawnControl first = Drawn("Első animáció");
 		DrawnControl second = Drawn("Második animáció");
 		Assert.True(first.rect.y < second.rect.y);
