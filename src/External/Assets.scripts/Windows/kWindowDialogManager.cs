@@ -8,10 +8,10 @@ public class kWindowDialogManager : MonoBehaviour
 		ShowDialog(kConstants.WDIALOG_NARRATION_LOADING_WINDOW, "Loading the narration...", "Play without narration", player.PlayWithoutNarration);
 	}
 
-	// Opens the dialog of that id, a new one unless it is open.
+	// Opens the dialog of that id, made on its first opening.
 	public void ShowDialog(string id, string text, string buttonText, Action onButtonClick)
 	{
-		kWindowDialog dialog = GetWindowDialog(id);
+		kWindowDialog dialog = FindWindowDialog(id);
 		if (dialog == null)
 		{
 			dialog = (kWindowDialog)new GameObject(id).AddComponent(typeof(kWindowDialog));
@@ -28,9 +28,15 @@ public class kWindowDialogManager : MonoBehaviour
 
 	public kWindowDialog GetWindowDialog(string id)
 	{
+		kWindowDialog dialog = FindWindowDialog(id);
+		return dialog != null && dialog.enabled ? dialog : null;
+	}
+
+	kWindowDialog FindWindowDialog(string id)
+	{
 		foreach (kCustomWindow window in kWindowManager.windows)
 		{
-			if (window.id == id && window.enabled)
+			if (window.id == id)
 				return (kWindowDialog)window;
 		}
 		return null;
