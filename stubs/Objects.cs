@@ -60,7 +60,7 @@ namespace UnityEngine
 		}
 
 		// A message: the most-derived method of that name with no or one parameter, public or not.
-		internal void Call(string methodName, object value)
+		internal bool Call(string methodName, object value)
 		{
 			for (Type type = GetType(); type != typeof(Component); type = type.BaseType)
 			{
@@ -78,9 +78,10 @@ namespace UnityEngine
 					{
 						Debug.LogError(e.InnerException);
 					}
-					return;
+					return true;
 				}
 			}
+			return false;
 		}
 	}
 
@@ -169,11 +170,22 @@ namespace UnityEngine
 			}
 		}
 
-		public void SendMessage(string methodName, object value)
+		// Unity's default asks for a receiver: an error is logged when no component has the method.
+		public void SendMessage(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
-			if (activeSelf)
-				foreach (Component component in components.ToArray())
-					component.Call(methodName, value);
+			if (!activeSelf)
+				return;
+			bool received = false;
+			foreach (Component component in components.ToArray())
+				received |= component.Call(methodName, value);
+			if (!received && options == SendMessageOptions.RequireReceiver)
+				Debug.LogError("SendMessage " + methodName + " has no receiver!", this);
 		}
+	}
+
+	public enum SendMessageOptions
+	{
+		RequireReceiver,
+		DontRequireReceiver
 	}
 }

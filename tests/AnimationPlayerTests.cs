@@ -29,6 +29,7 @@ public class AnimationPlayerTests : SceneTest
 		Assert.InRange(Item.sounds[0].time, AnimationTime - 0.05f, AnimationTime + 0.05f);
 		Assert.NotNull(Drawn("0:01"));
 		Assert.NotNull(Drawn("0:10"));
+		Assert.DoesNotContain("Error", output.ToString());
 	}
 
 	[Fact]
@@ -205,6 +206,26 @@ public class AnimationPlayerTests : SceneTest
 		Engine.Focus(true);
 		Engine.Frame(FrameTime);
 		Assert.Equal(PlayerState.Playing, scene.player.state);
+	}
+
+	[Fact]
+	public void PausesPlaysWithoutNarrationAndChangesLanguagePastAnEmptySoundEntry()
+	{
+		WWW.bytesPerSecond = 1000;
+		scene.player.animationList[0].sounds = new AudioSource[] { null, scene.player.animationList[0].sounds[0] };
+		scene.Start();
+		Wait(6);
+		Click(Drawn("Play without narration"));
+		Wait(0.5f);
+		Assert.Equal(10f, Item.sounds[1].clip.length);
+
+		Click(Drawn(string.Empty));
+		Assert.Equal(PlayerState.Paused, scene.player.state);
+		Assert.False(Item.sounds[1].isPlaying);
+
+		scene.start.SendMessage("SetLanguage", new object[] { "en" });
+		Wait(1);
+		Assert.Null(Item.sounds[1].clip);
 	}
 
 	[Fact]

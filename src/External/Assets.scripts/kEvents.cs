@@ -26,7 +26,7 @@ public class kEvents : MonoBehaviour
 	public void Broadcast(string message, object[] _params)
 	{
 		foreach (GameObject gameObject in FindObjectsOfType(typeof(GameObject)))
-			gameObject.SendMessage(message, _params);
+			gameObject.SendMessage(message, _params, SendMessageOptions.DontRequireReceiver);
 	}
 
 	public void DoAnimationPlayerPlay(AnimationListItem item)

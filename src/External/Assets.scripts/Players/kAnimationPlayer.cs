@@ -230,7 +230,7 @@ public class kAnimationPlayer : kPlayer
 			}
 			for (i = 0; i < currentItem.sounds.Length; i++)
 			{
-				if ((bool)currentItem.sounds[i].clip)
+				if ((bool)currentItem.sounds[i] && (bool)currentItem.sounds[i].clip)
 				{
 					currentItem.sounds[i].Pause();
 				}
@@ -647,6 +647,10 @@ public class kAnimationPlayer : kPlayer
 		forcePlay = true;
 		for (i = 0; i < currentItem.sounds.Length; i++)
 		{
+			if (!currentItem.sounds[i])
+			{
+				continue;
+			}
 			ExternalAudio externalAudio = (ExternalAudio)currentItem.sounds[i].GetComponent(typeof(ExternalAudio));
 			if (externalAudio != null && externalAudio.GetLanguageData(kData.language.id).clip == null)
 			{
@@ -697,7 +701,10 @@ public class kAnimationPlayer : kPlayer
 			{
 				for (i = 0; i < currentItem.sounds.Length; i++)
 				{
-					currentItem.sounds[i].clip = null;
+					if ((bool)currentItem.sounds[i])
+					{
+						currentItem.sounds[i].clip = null;
+					}
 				}
 			}
 			ResetPlayer();
