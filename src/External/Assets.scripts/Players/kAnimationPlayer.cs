@@ -61,9 +61,9 @@ public class kAnimationPlayer : kPlayer
 				continue;
 			}
 			ExternalAudio externalAudio = (ExternalAudio)currentItem.sounds[i].gameObject.GetComponent(typeof(ExternalAudio));
-			if ((bool)externalAudio && !externalAudio.GetLanguageData(kData.language.id).available && !(TimerUtil.Check(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NarrAnimPlayer_", kData.language.id), "_"), animationIndex), "_"), i)) <= 5f))
+			if ((bool)externalAudio && !externalAudio.GetLanguageData(kData.language.id).available && !(TimerUtil.Check("NarrAnimPlayer_" + kData.language.id + "_" + animationIndex + "_" + i) <= 5f))
 			{
-				TimerUtil.End(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NarrAnimPlayer_", kData.language.id), "_"), animationIndex), "_"), i));
+				TimerUtil.End("NarrAnimPlayer_" + kData.language.id + "_" + animationIndex + "_" + i);
 				k.windowDialogManager.ShowNarrationLoadingDialog(this);
 			}
 		}
@@ -495,7 +495,7 @@ public class kAnimationPlayer : kPlayer
 					externalAudio.Load(((Behaviour)this).enabled);
 					if (!externalAudio.IsLoaded())
 					{
-						TimerUtil.Start(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NarrAnimPlayer_", kData.language.id), "_"), animationIndex), "_"), i));
+						TimerUtil.Start("NarrAnimPlayer_" + kData.language.id + "_" + animationIndex + "_" + i);
 					}
 				}
 			}
@@ -775,7 +775,7 @@ public class kAnimationPlayer : kPlayer
 				audioSource = currentItem.sounds[i];
 				if ((bool)audioSource && (Object)(ExternalAudio)audioSource.gameObject.GetComponent(typeof(ExternalAudio)) != (Object)null && kUtils.StringsEqual(((ExternalAudio)audioSource.gameObject.GetComponent(typeof(ExternalAudio))).GetURL(), url))
 				{
-					TimerUtil.End(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NarrAnimPlayer_", kData.language.id), "_"), animationIndex), "_"), i));
+					TimerUtil.End("NarrAnimPlayer_" + kData.language.id + "_" + animationIndex + "_" + i);
 				}
 			}
 			return;
@@ -791,7 +791,7 @@ public class kAnimationPlayer : kPlayer
 				audioSource = animationList[i].sounds[j];
 				if ((bool)audioSource && (Object)(ExternalAudio)audioSource.gameObject.GetComponent(typeof(ExternalAudio)) != (Object)null && kUtils.StringsEqual(((ExternalAudio)audioSource.gameObject.GetComponent(typeof(ExternalAudio))).GetURL(), url))
 				{
-					TimerUtil.End(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NarrAnimPlayer_", kData.language.id), "_"), animationIndex), "_"), i));
+					TimerUtil.End("NarrAnimPlayer_" + kData.language.id + "_" + animationIndex + "_" + i);
 				}
 			}
 		}
@@ -815,7 +815,7 @@ public class kAnimationPlayer : kPlayer
 				audioSource = currentItem.sounds[i];
 				if ((bool)audioSource && (Object)(ExternalAudio)audioSource.gameObject.GetComponent(typeof(ExternalAudio)) != (Object)null && kUtils.StringsEqual(((ExternalAudio)audioSource.gameObject.GetComponent(typeof(ExternalAudio))).GetURL(), url))
 				{
-					TimerUtil.End(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NarrAnimPlayer_", kData.language.id), "_"), animationIndex), "_"), i));
+					TimerUtil.End("NarrAnimPlayer_" + kData.language.id + "_" + animationIndex + "_" + i);
 				}
 			}
 			return;
@@ -831,7 +831,7 @@ public class kAnimationPlayer : kPlayer
 				audioSource = animationList[i].sounds[j];
 				if ((bool)audioSource && (Object)(ExternalAudio)audioSource.gameObject.GetComponent(typeof(ExternalAudio)) != (Object)null && kUtils.StringsEqual(((ExternalAudio)audioSource.gameObject.GetComponent(typeof(ExternalAudio))).GetURL(), url))
 				{
-					TimerUtil.End(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("NarrAnimPlayer_", kData.language.id), "_"), animationIndex), "_"), i));
+					TimerUtil.End("NarrAnimPlayer_" + kData.language.id + "_" + animationIndex + "_" + i);
 				}
 			}
 		}
