@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
-using Object = UnityEngine.Object;
 
 [Serializable]
 [AddComponentMenu("Teltatix Assets NG/Players/AnimationPlayer")]
@@ -127,7 +124,7 @@ public class kAnimationPlayer : kPlayer
 
 	public void SetResetPlayerOnDisable(object[] @params)
 	{
-		bool reset = RuntimeServices.UnboxBoolean(@params[0]);
+		bool reset = Convert.ToBoolean(@params[0]);
 		resetPlayerOnDisable = reset;
 	}
 
@@ -277,7 +274,7 @@ public class kAnimationPlayer : kPlayer
 	{
 		if (@params.Length > 0)
 		{
-			animationIndex = RuntimeServices.UnboxInt32(@params[0]);
+			animationIndex = Convert.ToInt32(@params[0]);
 		}
 		if (!kGlobals.fullScreen && (bool)k.controlButtons && k.controlButtons.GetCurrentButton() != null && k.controlButtons.GetCurrentButton().style == ControlButtonStyle.NarrAnim)
 		{
@@ -492,7 +489,7 @@ public class kAnimationPlayer : kPlayer
 				ExternalAudio externalAudio = (ExternalAudio)currentItem.sounds[i].gameObject.GetComponent(typeof(ExternalAudio));
 				if ((bool)externalAudio)
 				{
-					externalAudio.Load(((Behaviour)this).enabled);
+					externalAudio.Load(enabled);
 					if (!externalAudio.IsLoaded())
 					{
 						TimerUtil.Start("NarrAnimPlayer_" + kData.language.id + "_" + animationIndex + "_" + i);
@@ -601,24 +598,15 @@ public class kAnimationPlayer : kPlayer
 			{
 				continue;
 			}
-			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(animation);
-			while (enumerator.MoveNext())
+			foreach (AnimationState animationState in animation)
 			{
-				object current = enumerator.Current;
-				if (!(current is AnimationState))
-				{
-					current = RuntimeServices.Coerce(current, typeof(AnimationState));
-				}
-				AnimationState animationState = (AnimationState)current;
 				if (animationState.clip == animation.clip)
 				{
 					animationState.enabled = true;
-					UnityRuntimeServices.Update(enumerator, animationState);
 				}
 				else
 				{
 					animationState.enabled = false;
-					UnityRuntimeServices.Update(enumerator, animationState);
 				}
 			}
 		}
@@ -695,9 +683,9 @@ public class kAnimationPlayer : kPlayer
 	public void OnLanguageChanged(object[] @params)
 	{
 		int i = 0;
-		if (((Behaviour)this).enabled)
+		if (enabled)
 		{
-			if (!RuntimeServices.EqualityOperator(currentItem, null))
+			if (currentItem != null)
 			{
 				for (i = 0; i < currentItem.sounds.Length; i++)
 				{
@@ -753,7 +741,7 @@ public class kAnimationPlayer : kPlayer
 
 	public void OnLogoClick(object[] _params)
 	{
-		bool value = RuntimeServices.UnboxBoolean(_params[0]);
+		bool value = Convert.ToBoolean(_params[0]);
 		fullScreenMode = !value;
 	}
 
@@ -761,19 +749,14 @@ public class kAnimationPlayer : kPlayer
 	{
 		int i = 0;
 		int j = 0;
-		object urlObject = _params[1];
-		if (!(urlObject is string))
-		{
-			urlObject = RuntimeServices.Coerce(urlObject, typeof(string));
-		}
-		string url = (string)urlObject;
+		string url = (string)_params[1];
 		AudioSource audioSource = null;
-		if (!RuntimeServices.EqualityOperator(currentItem, null))
+		if (currentItem != null)
 		{
 			for (i = 0; i < currentItem.sounds.Length; i++)
 			{
 				audioSource = currentItem.sounds[i];
-				if ((bool)audioSource && (Object)(ExternalAudio)audioSource.gameObject.GetComponent(typeof(ExternalAudio)) != (Object)null && kUtils.StringsEqual(((ExternalAudio)audioSource.gameObject.GetComponent(typeof(ExternalAudio))).GetURL(), url))
+				if ((bool)audioSource && audioSource.gameObject.GetComponent(typeof(ExternalAudio)) != null && kUtils.StringsEqual(((ExternalAudio)audioSource.gameObject.GetComponent(typeof(ExternalAudio))).GetURL(), url))
 				{
 					TimerUtil.End("NarrAnimPlayer_" + kData.language.id + "_" + animationIndex + "_" + i);
 				}
@@ -782,14 +765,14 @@ public class kAnimationPlayer : kPlayer
 		}
 		for (i = 0; i < animationList.Length; i++)
 		{
-			if (RuntimeServices.EqualityOperator(animationList[i], null))
+			if (animationList[i] == null)
 			{
 				continue;
 			}
 			for (j = 0; j < animationList[i].sounds.Length; j++)
 			{
 				audioSource = animationList[i].sounds[j];
-				if ((bool)audioSource && (Object)(ExternalAudio)audioSource.gameObject.GetComponent(typeof(ExternalAudio)) != (Object)null && kUtils.StringsEqual(((ExternalAudio)audioSource.gameObject.GetComponent(typeof(ExternalAudio))).GetURL(), url))
+				if ((bool)audioSource && audioSource.gameObject.GetComponent(typeof(ExternalAudio)) != null && kUtils.StringsEqual(((ExternalAudio)audioSource.gameObject.GetComponent(typeof(ExternalAudio))).GetURL(), url))
 				{
 					TimerUtil.End("NarrAnimPlayer_" + kData.language.id + "_" + animationIndex + "_" + i);
 				}
@@ -801,19 +784,14 @@ public class kAnimationPlayer : kPlayer
 	{
 		int i = 0;
 		int j = 0;
-		object urlObject = _params[1];
-		if (!(urlObject is string))
-		{
-			urlObject = RuntimeServices.Coerce(urlObject, typeof(string));
-		}
-		string url = (string)urlObject;
+		string url = (string)_params[1];
 		AudioSource audioSource = null;
-		if (!RuntimeServices.EqualityOperator(currentItem, null))
+		if (currentItem != null)
 		{
 			for (i = 0; i < currentItem.sounds.Length; i++)
 			{
 				audioSource = currentItem.sounds[i];
-				if ((bool)audioSource && (Object)(ExternalAudio)audioSource.gameObject.GetComponent(typeof(ExternalAudio)) != (Object)null && kUtils.StringsEqual(((ExternalAudio)audioSource.gameObject.GetComponent(typeof(ExternalAudio))).GetURL(), url))
+				if ((bool)audioSource && audioSource.gameObject.GetComponent(typeof(ExternalAudio)) != null && kUtils.StringsEqual(((ExternalAudio)audioSource.gameObject.GetComponent(typeof(ExternalAudio))).GetURL(), url))
 				{
 					TimerUtil.End("NarrAnimPlayer_" + kData.language.id + "_" + animationIndex + "_" + i);
 				}
@@ -822,14 +800,14 @@ public class kAnimationPlayer : kPlayer
 		}
 		for (i = 0; i < animationList.Length; i++)
 		{
-			if (RuntimeServices.EqualityOperator(animationList[i], null))
+			if (animationList[i] == null)
 			{
 				continue;
 			}
 			for (j = 0; j < animationList[i].sounds.Length; j++)
 			{
 				audioSource = animationList[i].sounds[j];
-				if ((bool)audioSource && (Object)(ExternalAudio)audioSource.gameObject.GetComponent(typeof(ExternalAudio)) != (Object)null && kUtils.StringsEqual(((ExternalAudio)audioSource.gameObject.GetComponent(typeof(ExternalAudio))).GetURL(), url))
+				if ((bool)audioSource && audioSource.gameObject.GetComponent(typeof(ExternalAudio)) != null && kUtils.StringsEqual(((ExternalAudio)audioSource.gameObject.GetComponent(typeof(ExternalAudio))).GetURL(), url))
 				{
 					TimerUtil.End("NarrAnimPlayer_" + kData.language.id + "_" + animationIndex + "_" + i);
 				}
@@ -839,7 +817,7 @@ public class kAnimationPlayer : kPlayer
 
 	public void OnDrawToolPencilClick(object[] _params)
 	{
-		if (RuntimeServices.UnboxBoolean(_params[0]))
+		if (Convert.ToBoolean(_params[0]))
 		{
 			if (state == PlayerState.Playing)
 			{
