@@ -58,7 +58,7 @@ public class kAnimationPlayer : kPlayer
 				continue;
 			}
 			ExternalAudio externalAudio = (ExternalAudio)currentItem.sounds[i].gameObject.GetComponent(typeof(ExternalAudio));
-			if ((bool)externalAudio && !externalAudio.GetLanguageData(kData.language.id).available && !(TimerUtil.Check("NarrAnimPlayer_" + kData.language.id + "_" + animationIndex + "_" + i) <= 5f))
+			if ((bool)externalAudio && !externalAudio.GetLanguageData(kData.language.id).available && TimerUtil.Check("NarrAnimPlayer_" + kData.language.id + "_" + animationIndex + "_" + i) > 5f)
 			{
 				TimerUtil.End("NarrAnimPlayer_" + kData.language.id + "_" + animationIndex + "_" + i);
 				k.windowDialogManager.ShowNarrationLoadingDialog(this);
@@ -130,7 +130,7 @@ public class kAnimationPlayer : kPlayer
 
 	public override void SetTime(float _time)
 	{
-		if (currentItem != null && !(_time < currentItem.startTime) && !(_time > currentItem.endTime))
+		if (currentItem != null && _time >= currentItem.startTime && _time <= currentItem.endTime)
 		{
 			int i = 0;
 			CancelInvoke();
@@ -187,7 +187,7 @@ public class kAnimationPlayer : kPlayer
 			{
 				currentItem.animations[i].Play();
 			}
-			if (!(time < currentItem.startTime + base.length))
+			if (time >= currentItem.startTime + length)
 			{
 				Rewind();
 			}
@@ -417,7 +417,7 @@ public class kAnimationPlayer : kPlayer
 				currentItem.sounds[i].Pause();
 			}
 		}
-		if (!(time >= 1f))
+		if (time < 1f)
 		{
 			CancelInvoke();
 			Invoke("SetSoundsTimeImmediate", 0.3f);
@@ -514,7 +514,7 @@ public class kAnimationPlayer : kPlayer
 				{
 					GUILayout.Label(FormatTime((time - currentItem.startTime) / currentItem.speed), "Player Label Time");
 					GUILayout.Label("/", "Player Label Slash");
-					GUILayout.Label(FormatTime(base.length / currentItem.speed), "Player Label Length");
+					GUILayout.Label(FormatTime(length / currentItem.speed), "Player Label Length");
 				}
 				float animationTime = currentItem.longestAnimation[currentItem.longestAnimation.clip.name].time;
 				float sliderTime = GUILayout.HorizontalSlider(animationTime, currentItem.startTime, currentItem.endTime, "Player Slider", "Player Slider Thumb");
@@ -549,7 +549,7 @@ public class kAnimationPlayer : kPlayer
 					SetSoundsTime();
 					EnableAnimations();
 				}
-				if (state == PlayerState.Playing && !(time < currentItem.startTime + base.length))
+				if (state == PlayerState.Playing && time >= currentItem.startTime + length)
 				{
 					if (currentItem.loop || currentItem.autorewind)
 					{
@@ -569,7 +569,7 @@ public class kAnimationPlayer : kPlayer
 						ResetVisibility();
 					}
 				}
-				if (state == PlayerState.Paused && !(time < currentItem.startTime + base.length))
+				if (state == PlayerState.Paused && time >= currentItem.startTime + length)
 				{
 					Pause();
 				}
