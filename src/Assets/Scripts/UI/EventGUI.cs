@@ -479,9 +479,9 @@ public class EventGUI : kWindow
 
 		if (menu [m].settings.menuHandlerObject != null) {
 			object[] parameters = new object[4];
-			parameters [0] = (object)m;
-			parameters [1] = (object)i;
-			parameters [2] = (object)menu [m].menuItems [i].active;
+			parameters [0] = m;
+			parameters [1] = i;
+			parameters [2] = menu [m].menuItems [i].active;
 			parameters [3] = null;
 
 			k.events.SendMsg (menu [m].settings.menuHandlerObject, menu [m].settings.menuHandlerFunction, parameters);
@@ -573,13 +573,13 @@ public class EventGUI : kWindow
 						for (i = 0; i < menu.Length && i < data.children.Length; i++) {
 							XMLNode menuNode = data.children [i];
 							if (menuNode.HasAttribute ("title"))
-								menu [i].name = menuNode.attributes ["title"] as string;
+								menu [i].name = menuNode.attributes ["title"];
 
 							for (j = 0; j < menu[i].menuItems.Length && j < menuNode.children.Length; j++) {
-								menu [i].menuItems [j].name = "?";
+								menu [i].menuItems [j].name = NO_NAME;
 								for (k = 0; k < menuNode.children.Length; k++) {
 									if (menuNode.children [k].HasAttribute ("nolang_id") && menu [i].menuItems [j].id == menuNode.children [k].attributes ["nolang_id"])
-										menu [i].menuItems [j].name = menuNode.children [k].attributes ["button"] as string;
+										menu [i].menuItems [j].name = menuNode.children [k].attributes ["button"];
 								}
 							}
 						}
@@ -600,7 +600,7 @@ public class EventGUI : kWindow
 		return url;
 	}
 
-	public System.Collections.IEnumerator LoadEditorXML ()
+	public IEnumerator LoadEditorXML ()
 	{
 		editorXMLString = "loading";
 		string url = null;
@@ -902,7 +902,7 @@ public class EventGUI : kWindow
 				}
 				else if (menuItem.settings.icon != null) {
 					iconHeight = 22;
-					iconWidth = 22 * (((float)menuItem.settings.icon.width + 0) / menuItem.settings.icon.height);
+					iconWidth = 22 * ((float)menuItem.settings.icon.width / menuItem.settings.icon.height);
 					iconRect = new Rect (
 												mouseOverRect.x + iconWidth * kGlobals.skinSize * 0.5f,
 						mouseOverRect.y + (mouseOverRect.height - iconHeight * kGlobals.skinSize) * 0.5f,
