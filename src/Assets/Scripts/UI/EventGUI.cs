@@ -639,9 +639,9 @@ public class EventGUI : kWindow
 
 	public void LockButtons (params object[] parameters)
 	{
-		bool l = Convert.ToBoolean (parameters [0]);
+		bool locked = Convert.ToBoolean (parameters [0]);
 
-		buttonsLocked = l;
+		buttonsLocked = locked;
 	}
 
 	public GUIStyle GetMenuItemButtonStyle (GUIStyle buttonStyle, EventGUIMenuItemSettingsData settings)
@@ -845,14 +845,14 @@ public class EventGUI : kWindow
 					buttonTextRect = new Rect (rect.x + 5, rect.y + buttonGap, maxContentWidth - 5 - iconWidthWithMargin, textSize.y);
 				}
 
-				bool expendTree = false;
+				bool expandTree = false;
 
 				if (subMenuEnabled) {
 					realSubmenuIconRect.y = buttonGap + textSize.y * 0.5f - list1SubmenuIconStyle.fixedHeight / 2;
 					GUI.Box (realSubmenuIconRect, string.Empty, list1SubmenuIconStyle);
 
                     if (GUI.Button(submenuIconRect, string.Empty, buttonStyle) && !buttonsLocked)
-                        expendTree = true;
+                        expandTree = true;
 				}
 
                 if (menuItem.active)
@@ -944,7 +944,7 @@ public class EventGUI : kWindow
 								menuItem.lastActive = false;
 
 							if (subMenuEnabled)
-								expendTree = true;
+								expandTree = true;
 						}
 
 						if (menu [m].settings.subMenuSettings.preservedStates) {
@@ -973,7 +973,7 @@ public class EventGUI : kWindow
 					}
 				}
 
-				if (expendTree) {
+				if (expandTree) {
 					if (menu [m].settings.subMenuSettings.deselectableStates)
 						menu [m].menuItems [i].settings.subMenuSettings.expanded = !menu [m].menuItems [i].settings.subMenuSettings.expanded;
 					else
@@ -1053,9 +1053,9 @@ public class EventGUI : kWindow
 				title = menu [i].name;
 				rawTitle = menu [i].rawName;
 
-				Vector2 ds = DrawMenuContent (i, rect, windowRect);
-				menuHeight += (int)ds.y;
-				ResizeToContentSize ((int)ds.x, menuHeight);
+				Vector2 contentSize = DrawMenuContent (i, rect, windowRect);
+				menuHeight += (int)contentSize.y;
+				ResizeToContentSize ((int)contentSize.x, menuHeight);
 			}
 		}
 
